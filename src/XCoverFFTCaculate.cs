@@ -351,10 +351,10 @@ namespace FFT
                     temp[i].Y = a[k] * Math.Sin(-alpha);
                     suma[i] = Add(suma[i], temp[i]);
                 }
-                // This overload writes 20*log10(|B|/|A|) with the ratio inverted, which gives the
-                // same sign as the other forms. It adds into the caller's array instead of
-                // overwriting it, so the caller must clear the array before the first stage.
-                array[i] += -20.0 * Math.Log10(abss(sumb[i]) / abss(suma[i])) - MatsterGain;
+                // This overload writes -20*log10(|A|/|B|), the same sign as the other forms. It adds
+                // into the caller's array instead of overwriting it, so the caller must clear the
+                // array before the first stage.
+                array[i] += -20.0 * Math.Log10(abss(suma[i]) / abss(sumb[i])) - MatsterGain;
             }
         }
         private void clearButterWorthAray()
