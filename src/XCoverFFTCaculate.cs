@@ -221,7 +221,7 @@ namespace FFT
                     a[0] = QFactor * dBShlfFsq + 1.0;
                     a[1] = QFactor * dBShlfFsq - 1.0;
                     a[2] =  0.0;
-                    b[0] = 1.0  * Math.Cos(sinArg / 2.0);
+                    b[0] = 1.0;
                     b[1] = -b[0];
                     b[2] = 0.0;
                 }
