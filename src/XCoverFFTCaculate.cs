@@ -372,7 +372,7 @@ namespace FFT
         {
             // With type 1 and gain 0 the peaking filter is flat, so this fills the slot with a 0
             // dB curve, less MatsterGain, at 19.7 Hz.
-            return calculateEQ_FFT(index,DefaultHLGain, 19.7, DefaultQValue, 1, 0, 0);
+            return calculateEQ_FFT(index,DefaultHLGain, 19.7, DefaultQValue, DefaultFilter, 0, 0);
         }
 
         public void calculateEQ_FFTAdd(int index, double gain, double freq, double qfactor, int type, double fCoeffA, double fCoeffB, int bypass = 0)
