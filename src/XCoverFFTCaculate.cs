@@ -66,7 +66,7 @@ namespace FFT
         /// </summary>
         /// <param name="x">传入点</param>
         /// <returns></returns>
-        private double abss(Point x)
+        private double Modulus(Point x)
         {
             return Math.Sqrt(Math.Pow(x.X, 2) + Math.Pow(x.Y, 2));
         }
@@ -320,7 +320,7 @@ namespace FFT
                 // The magnitude in dB is -20*log10(|A|/|B|), which equals 20*log10(|B|/|A|). If
                 // |B| is zero at some bin, as a notch can give, the division yields infinity and
                 // the result is -infinity, not an exception.
-                resArray2[index][i] = -20.0 * Math.Log10(abss(suma[i]) / abss(sumb[i])) - MatsterGain;
+                resArray2[index][i] = -20.0 * Math.Log10(Modulus(suma[i]) / Modulus(sumb[i])) - MatsterGain;
             }
             );
             return resArray2[index];
@@ -354,7 +354,7 @@ namespace FFT
                 // This overload writes -20*log10(|A|/|B|), the same sign as the other forms. It adds
                 // into the caller's array instead of overwriting it, so the caller must clear the
                 // array before the first stage.
-                array[i] += -20.0 * Math.Log10(abss(suma[i]) / abss(sumb[i])) - MatsterGain;
+                array[i] += -20.0 * Math.Log10(Modulus(suma[i]) / Modulus(sumb[i])) - MatsterGain;
             }
         }
         private void clearButterWorthAray()
@@ -407,7 +407,7 @@ namespace FFT
                 // Stages accumulate in dB into resArray2[index], so cascaded biquads sum
                 // correctly. The caller must clear or seed the slot first, otherwise earlier
                 // curves pile up. MatsterGain is not subtracted here, unlike calculateEQ_FFT.
-                resArray2[index][i] = resArray2[index][i] + (-20.0 * Math.Log10(abss(suma[i]) / abss(sumb[i])));
+                resArray2[index][i] = resArray2[index][i] + (-20.0 * Math.Log10(Modulus(suma[i]) / Modulus(sumb[i])));
             }
             );
         }
